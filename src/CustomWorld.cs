@@ -1,13 +1,9 @@
-using APIPlugin;
 using BepInEx;
-using BepInEx.Configuration;
 using DiskCardGame;
 using HarmonyLib;
 using InscryptionAPI.Card;
 using InscryptionAPI.Guid;
 using InscryptionAPI.Helpers;
-using InscryptionAPI.TalkingCards;
-using Sirenix.Utilities;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using DiskCardGame;
 using InscryptionAPI.Card;
-using GBC;
 
 namespace Terrariascryption
 {

@@ -5,7 +5,6 @@ using DiskCardGame;
 using HarmonyLib;
 using InscryptionAPI.Card;
 using InscryptionAPI.Helpers;
-using InscryptionAPI.Sound;
 using UnityEngine;
 
 namespace Terrariascryption;
@@ -48,7 +47,7 @@ public class Patches {
         // Only the Moonlord card gets the laser; returning false skips the stock giant attack
         // animation, and other giants fall through to it.
         if (__instance.PlayableCard.Info.name == "Terra_Moonlord") {
-            AudioController.Instance.PlaySound2D("Moonlord_Idle1", MixerGroup.TableObjectsSFX);
+            AudioController.Instance.PlaySound2D("MoonLordIdle1", MixerGroup.TableObjectsSFX);
             TableVisualEffectsManager.Instance.ThumpTable(0.2f);
             var portrait = Singleton<CardRenderCamera>.Instance.GetLiveRenderCamera(__instance.Card.StatsLayer)
                 ?.GetComponentInChildren<MoonlordAnimatedPortrait>();

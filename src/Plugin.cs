@@ -12,20 +12,11 @@ using BepInEx.Bootstrap;
 using DiskCardGame;
 using InscryptionAPI.Ascension;
 using InscryptionAPI.Card;
-using InscryptionAPI.CardCosts;
-using InscryptionAPI.Dialogue;
 using InscryptionAPI.Guid;
 using InscryptionAPI.Encounters;
 using InscryptionAPI.Helpers;
-using InscryptionAPI.Items;
-using InscryptionAPI.ModCompatibility;
 using InscryptionAPI.Nodes;
 using InscryptionAPI.Regions;
-using InscryptionAPI.Resource;
-using InscryptionAPI.Saves;
-using InscryptionAPI.Slot;
-using InscryptionAPI.Sound;
-using InscryptionAPI.Totems;
 using Infiniscryption.PackManagement;
 
 namespace Terrariascryption
@@ -281,13 +272,17 @@ namespace Terrariascryption
 			AddSlimeDeck();
 			AddSkellyDeck();
 			AddCrimsonDeck();
+			AddTownSlimeDeck();
 			// Sets MoonLordBoss and MoonLordBattleSequencer, which AddFinalRegion reads two lines
 			// later.
 			AddBossStuff();
+			AddMartianStuff();
 			AddFinalChallenge();
 			AddFinalRegion();
 			AddCorruptionRegion();
 			AddCorruptionEncounters();
+			AddCrimsonRegion();
+			AddCrimsonEncounters();
 			base.Logger.LogInfo($"Loaded Terrariascryption!");
 			// Patching is done last, so no patch can run against a card, tribe or ability that is
 			// not yet registered.
@@ -1969,7 +1964,7 @@ namespace Terrariascryption
 			}
 			public IEnumerator StartPhase2()
 			{
-				yield return this.ReplaceBlueprint(Plugin.CorruptionBossP2, false);
+				yield return this.ReplaceBlueprint(Plugin.CrimsonBossP2, false);
 				yield return TextDisplayer.Instance.ShowUntilInput("The Brain of Cthulu has awoken!", -2.5f, 0.5f, Emotion.Neutral, TextDisplayer.LetterAnimation.Jitter, DialogueEvent.Speaker.Single, null, true);
 				yield return  Singleton<BoardManager>.Instance.CreateCardInSlot(CardLoader.GetCardByName("Terra_WorldEater"), Singleton<BoardManager>.Instance.OpponentSlotsCopy[2], 0.1f, true);
 				yield break;

@@ -5,7 +5,6 @@ using System.IO;
 using System.Reflection;
 using DiskCardGame;
 using InscryptionAPI.Card;
-using InscryptionAPI.Dialogue;
 using UnityEngine;
 using TalkingCardUtility;
 
@@ -13,7 +12,7 @@ namespace TalkingCardUtility
 {
     public static class TextureLoadUtility
     {
-        public static Sprite ConvertTexToSprite(Texture2D tex, Vector2? pivot = null)
+        public static Sprite ConvertTexToSprite(this Texture2D tex, Vector2? pivot = null)
         {
             // The pivot defaults to the sprite's centre, and at 100 pixels per unit a
             // 100-pixel-wide texture is one world unit wide.
@@ -69,7 +68,7 @@ namespace TalkingCardUtility
 
     public static class DialogueEventGenerator
     {
-        public static DialogueEvent GenerateEvent(string name, List<CustomLine> mainLines, List<List<CustomLine>> repeatLines, DialogueEvent.MaxRepeatsBehaviour afterMaxRepeats)
+        public static DialogueEvent GenerateEvent(string name, List<CustomLine> mainLines, List<List<CustomLine>> repeatLines, DialogueEvent.MaxRepeatsBehaviour afterMaxRepeats = DialogueEvent.MaxRepeatsBehaviour.Loop)
         {
             DialogueEvent dialogueEvent = new DialogueEvent();
             // Every line in the event uses the same single speaker.
@@ -227,7 +226,7 @@ namespace Terrariascryption
                 this.rares.Add(CardLoader.GetCardByName("Terra_Mimic"));
                 this.rares.Add(CardLoader.GetCardByName("Terra_CoMimic"));
                 this.rares.Add(CardLoader.GetCardByName("Terra_CrMimic"));
-                this.rares.Remove(CardLoader.GetCardByName("Terra_Chest"));
+                this.rares.RemoveAll(x => x.name == "Terra_Chest");
             }
             else
             {
