@@ -1,10 +1,4 @@
-using BepInEx;
 using DiskCardGame;
-using HarmonyLib;
-using InscryptionAPI.Card;
-using InscryptionAPI.Guid;
-using InscryptionAPI.Helpers;
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using DiskCardGame;
-using InscryptionAPI.Card;
 
 namespace Terrariascryption
 {

@@ -1,5 +1,4 @@
 using DiskCardGame;
-using UnityEngine;
 
 namespace Terrariascryption;
 

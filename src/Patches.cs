@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DiskCardGame;
 using HarmonyLib;
-using InscryptionAPI.Card;
-using InscryptionAPI.Helpers;
 using UnityEngine;
 
 namespace Terrariascryption;

@@ -14,7 +14,6 @@ using InscryptionAPI.Ascension;
 using InscryptionAPI.Card;
 using InscryptionAPI.Guid;
 using InscryptionAPI.Encounters;
-using InscryptionAPI.Helpers;
 using InscryptionAPI.Nodes;
 using InscryptionAPI.Regions;
 using Infiniscryption.PackManagement;
@@ -1622,7 +1621,7 @@ namespace Terrariascryption
 		}
 		public class MartianEventSequencer : BossBattleSequencer
 		{
-			public static readonly SpecialSequenceManager.FullSpecialSequencer FullSequencer = SpecialSequenceManager.Add(PluginGuid, "MartianEvent", typeof(Plugin.MartianEvent));
+			public static readonly SpecialSequenceManager.FullSpecialSequencer FullSequencer = SpecialSequenceManager.Add(PluginGuid, "MartianEvent", typeof(Plugin.MartianEventSequencer));
 			public override Opponent.Type BossType
 			{
 				get

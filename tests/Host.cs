@@ -18,7 +18,7 @@ public static class Host
 
 	public static Plugin Load()
 	{
-		if (plugin == null)
+		if (plugin is null)
 		{
 			plugin = new GameObject("BepInEx_Manager").AddComponent<Plugin>();
 			Chainloader.PluginInfos[PackManagerGuid] = new PluginInfo();

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -6,7 +5,6 @@ using System.Reflection;
 using DiskCardGame;
 using InscryptionAPI.Card;
 using UnityEngine;
-using TalkingCardUtility;
 
 namespace TalkingCardUtility
 {

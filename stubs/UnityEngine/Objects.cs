@@ -14,11 +14,12 @@ namespace UnityEngine
 
 		public string name { get; set; }
 		internal bool destroyed;
+		internal virtual bool IsDestroyed => destroyed;
 
 		public static bool operator ==(Object a, Object b)
 		{
-			bool aNull = ReferenceEquals(a, null) || a.destroyed;
-			bool bNull = ReferenceEquals(b, null) || b.destroyed;
+			bool aNull = ReferenceEquals(a, null) || a.IsDestroyed;
+			bool bNull = ReferenceEquals(b, null) || b.IsDestroyed;
 			if (aNull || bNull)
 				return aNull && bNull;
 			return ReferenceEquals(a, b);
@@ -106,6 +107,7 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
+		internal override bool IsDestroyed => destroyed || (!ReferenceEquals(gameObject, null) && gameObject.destroyed);
 
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
