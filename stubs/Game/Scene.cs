@@ -13,7 +13,7 @@ namespace DiskCardGame
 		public virtual void ManagedFixedUpdate() { }
 	}
 
-	/// <summary>The scene's one object of a kind, found or made when first asked for (again once its object is destroyed).</summary>
+	/// <summary>The scene's one object of a kind, found or made when first asked for (again once it is destroyed).</summary>
 	public class Singleton<T> : ManagedBehaviour where T : ManagedBehaviour
 	{
 		static T instance;
@@ -22,7 +22,7 @@ namespace DiskCardGame
 		{
 			get
 			{
-				if (instance == null || instance.gameObject == null)
+				if (instance == null)
 					instance = FindObjectOfType<T>() ?? new GameObject(typeof(T).Name).AddComponent<T>();
 				return instance;
 			}
