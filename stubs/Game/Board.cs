@@ -492,10 +492,7 @@ namespace DiskCardGame
 
 		public IEnumerator ShowDamageSequence(int damage, int numWeights, bool toPlayer, float waitAfter = 0.125f, GameObject alternateWeightPrefab = null, float waitBeforeCalcDamage = 0f, bool changeView = true)
 		{
-			if (toPlayer)
-				PlayerDamage += damage;
-			else
-				OpponentDamage += damage;
+			AddDamage(damage, toPlayer);
 			Debug.Log($"{damage} damage to the {(toPlayer ? "player" : "opponent")}, balance {Balance}");
 			yield return new WaitForSeconds(waitAfter);
 		}

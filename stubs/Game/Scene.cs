@@ -301,6 +301,5 @@ namespace DiskCardGame
 	{
 		static readonly HashSet<Ability> learned = new HashSet<Ability>();
 		public static void SetAbilityLearned(Ability ability) => learned.Add(ability);
-		public static bool LearnedAbility(Ability ability) => learned.Contains(ability);
 	}
 }

@@ -68,21 +68,15 @@ namespace UnityEngine
 			pendingDestroys.Clear();
 		}
 
-		public static T Instantiate<T>(T original) where T : Object => (T)CloneObject(original, null);
+		public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
 
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)CloneObject(original, parent);
-
-		static Object CloneObject(Object original, Transform parent)
+		/// <summary>Copies a game object with its children and components, named "name(Clone)".</summary>
+		public static T Instantiate<T>(T original, Transform parent) where T : Object
 		{
-			if (original is GameObject go)
-			{
-				GameObject copy = go.Copy(parent);
-				copy.name = go.name + "(Clone)";
-				return copy;
-			}
-			if (original is Component component)
-				return component.gameObject.Copy(parent).GetComponent(component.GetType());
-			return (Object)original.MemberwiseClone();
+			var source = (GameObject)(Object)original;
+			GameObject copy = source.Copy(parent);
+			copy.name = source.name + "(Clone)";
+			return (T)(Object)copy;
 		}
 
 		public static T FindObjectOfType<T>() where T : Object
