@@ -359,7 +359,7 @@ public class Patches {
 							// Offsetting the full base health brings health to zero when no
 							// neighbour has Hooked.
 							__result = __instance.Info.Health * -1;
-							__instance.Die(false, null, true);
+							CustomCoroutine.Instance.StartCoroutine(__instance.Die(false, null, true));
 						}
 					}
 				}

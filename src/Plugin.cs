@@ -2384,7 +2384,7 @@ namespace Terrariascryption
 					// Killing the cultist adds 10 damage to the scale on the opponent's side.
 					case "Terra_LunarCultistEvil":
                         AudioController.Instance.FadeOutLoop(1f, 0);
-                        base.DamageAddedToScale(10, false);
+                        yield return Singleton<LifeManager>.Instance.ShowDamageSequence(10, 10, false);
                         break;
 					case "Terra_ExpertMoonlord":
 						AudioController.Instance.FadeOutLoop(1f, 0);

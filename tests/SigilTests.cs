@@ -238,13 +238,18 @@ public class SigilTests
 	}
 
 	[Fact]
-	public void HookedSummonsHooksInEmptyNeighbouringSlotsAndAHookWithoutHookedReadsNoHealth()
+	public void HookedSummonsHooksInEmptyNeighbouringSlotsAndAHookWithoutHookedDies()
 	{
 		Host.NewScene();
-		Host.Place("Terra_Plantera", 1);
+		PlayableCard plantera = Host.Place("Terra_Plantera", 1);
 		Assert.Equal("Terra_PlantHookL", NameAt(0));
 		Assert.Equal("Terra_PlantHookR", NameAt(2));
-		Assert.Equal(2, Slot(0).Card.Health);
+		PlayableCard hook = Slot(0).Card;
+		Assert.Equal(2, hook.Health);
+		Host.Run(plantera.Die(false));
+		Assert.Equal(0, hook.Health);
+		Assert.True(hook.Dead);
+		Assert.Null(NameAt(0));
 
 		PlayableCard blocker = Host.Place("Terra_BlueSlime", 0, false);
 		Host.Place("Terra_Plantera", 1, false);
@@ -253,6 +258,8 @@ public class SigilTests
 
 		PlayableCard lone = Host.Place("Terra_PlantHookL", 3, false);
 		Assert.Equal(0, lone.Health);
+		Assert.True(lone.Dead);
+		Assert.Null(NameAt(3, false));
 	}
 
 	[Fact]

@@ -204,8 +204,8 @@ namespace DiskCardGame
 	{
 		public virtual EncounterData BuildCustomEncounter(CardBattleNodeData nodeData) => null;
 
-		/// <summary>Adds damage to the scale, on the player's side or the opponent's.</summary>
-		protected void DamageAddedToScale(int amount, bool toPlayer) => LifeManager.Instance.AddDamage(amount, toPlayer);
+		/// <summary>Run after damage has been shown on the scale; it moves nothing itself.</summary>
+		public virtual IEnumerator DamageAddedToScale(int amount, bool playerIsAttacker) { yield break; }
 	}
 
 	public abstract class BossBattleSequencer : SpecialBattleSequencer
