@@ -128,11 +128,11 @@ public class DryadTalking : PaperTalkingCard
     public override string OnSelectedForCardMergeDialogueId => "DryadGivenSigil";
     public override string OnSelectedForDeckTrialDialogueId => "DryadTrial";
     /// <summary>
-    /// A new dictionary is built on each read; only the LeshyBoss opponent gets the special line.
+    /// A new dictionary is built on each read; only the AnglerBoss opponent gets the special line.
     /// </summary>
     public override Dictionary<Opponent.Type, string> OnDrawnSpecialOpponentDialogueIds => new Dictionary<Opponent.Type, string>
     {
-        { Opponent.Type.LeshyBoss, "DryadAngler" }
+        { Opponent.Type.AnglerBoss, "DryadAngler" }
     };
     public override DialogueEvent.Speaker SpeakerType => DialogueEvent.Speaker.Bonelord;
     /// <summary>
@@ -222,7 +222,7 @@ internal static class TalkingGuide
         var GuideHurtAlt = new List<List<CustomLine>> { new List<CustomLine> { "Stop that." }, new List<CustomLine> { "Ow." }, new List<CustomLine> { "Ouch."} }; 
         DialogueEventGenerator.GenerateEvent("GuideHurt", GuideHurt, GuideHurtAlt);
         
-        // Spoken in place of the normal drawn line when facing the TrapperTraderBoss, as mapped in
+        // Spoken in place of the normal drawn line when facing the ProspectorBoss, as mapped in
         // GuideTalking.
         var GuideProspector = new List<CustomLine> { "The Prospector. Watch out for his Pickaxe." };
         var GuideProspectorAlt = new List<List<CustomLine>> { new List<CustomLine> { "The Prospector. Watch out for his Pickaxe." }, new List<CustomLine> { "The Prospector..." }, new List<CustomLine> { "Boss time, eh?" }, new List<CustomLine> { "Kill the Mule for Cards" }, new List<CustomLine> { "the mule's key" } };
@@ -256,11 +256,11 @@ public class GuideTalking : PaperTalkingCard
     public override string OnSelectedForCardMergeDialogueId => "GuideGivenSigil";
     public override string OnSelectedForDeckTrialDialogueId => "GuideTrial";
     /// <summary>
-    /// Only TrapperTraderBoss has a special opponent line for this card.
+    /// Only ProspectorBoss has a special opponent line for this card.
     /// </summary>
     public override Dictionary<Opponent.Type, string> OnDrawnSpecialOpponentDialogueIds => new Dictionary<Opponent.Type, string>
     {
-        { Opponent.Type.TrapperTraderBoss, "GuideProspector" }
+        { Opponent.Type.ProspectorBoss, "GuideProspector" }
     };
     public override DialogueEvent.Speaker SpeakerType => DialogueEvent.Speaker.Bonelord;
     public override IEnumerator OnShownForCardSelect(bool forPositiveEffect)

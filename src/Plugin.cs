@@ -97,10 +97,9 @@ namespace Terrariascryption
 		/// </summary>
 		public void Awake()
 		{
-			// The asset bundle is read from a resource embedded in this assembly. Its stream is
-			// disposed once loading finishes, and every asset is pulled from the bundle object
-			// afterwards.
-			using (Stream bundleStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("Terrariascryption.Resources.terrariascryption"))
+			// The asset bundle is read from a resource embedded in this assembly. Its stream stays
+			// open, as the bundle reads every asset from it when the asset is loaded.
+			Stream bundleStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("Terrariascryption.Resources.terrariascryption");
 			{
 				MoonlordBundle = AssetBundle.LoadFromStream(bundleStream);
 				AudioClip item = MoonlordBundle.LoadAsset<AudioClip>("MoonLord");
@@ -125,7 +124,7 @@ namespace Terrariascryption
 				addedSfx.Add(item8);
 				addedSfx.Add(item9);
 			}
-			using (Stream totemStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("Terrariascryption.Resources.terrariatotems"))
+			Stream totemStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("Terrariascryption.Resources.terrariatotems");
 			{
 				MoonlordTotemBundle = AssetBundle.LoadFromStream(totemStream);
 			}
@@ -2103,10 +2102,10 @@ namespace Terrariascryption
             }
 
 			/// <summary>
-			/// Field initialisers run when the opponent object is created. This creates the pillar
-			/// parent in the scene and looks up "Particle Parent" by name at that moment.
+			/// The engine forbids creating or finding objects while the opponent object is
+			/// constructed, so the intro creates the pillar parent and looks up "Particle Parent".
 			/// </summary>
-			public GameObject PillarParent = new GameObject("Pillar Parent");
+			public GameObject PillarParent;
 
 			public GameObject NebulaPi;
 			public GameObject NebulaPa;
@@ -2117,11 +2116,13 @@ namespace Terrariascryption
 			public GameObject VortexPi;
 			public GameObject VortexPa;
 			public static GameObject MoonPa;
-			public GameObject ParticleParent = GameObject.Find("Particle Parent");
+			public GameObject ParticleParent;
 			public bool playedReducedDamageDialogue = false;
 
 			public override IEnumerator IntroSequence(EncounterData encounter)
 			{
+                PillarParent = new GameObject("Pillar Parent");
+                ParticleParent = GameObject.Find("Particle Parent");
                 // The pillars start 20 units below the table, out of sight. Start2ndPhase tweens
                 // them up into view.
                 PillarParent.transform.position = new Vector3(0.1655f, -20, 7.5054f);

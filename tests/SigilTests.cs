@@ -285,6 +285,10 @@ public class SigilTests
 		Host.Run(BoardManager.Instance.ResolveCardOnBoard(chest, Slot(0)));
 		PlayableCard gift = Assert.Single(PlayerHand.Instance.CardsInHand, c => c != other);
 		Assert.Contains(gift.Info.name, pool);
+
+		Host.Place("Terra_Chest", 1);
+		Assert.Equal(3, PlayerHand.Instance.CardsInHand.Count);
+		Assert.Contains(PlayerHand.Instance.CardsInHand.Last().Info.name, pool);
 	}
 
 	[Fact]

@@ -106,10 +106,10 @@ public class TalkingTests
 	public void TalkingCardsDrawnAgainstTheirNamedBossSpeakTheSpecialLineOnly()
 	{
 		Host.Load();
-		Assert.Equal(MainLines("GuideProspector"), Said("Terra_GuideTalk", Drawn, Opponent.Type.TrapperTraderBoss));
-		Assert.Equal(MainLines("DryadAngler"), Said("Terra_DryadTalk", Drawn, Opponent.Type.LeshyBoss));
-		Assert.Equal(MainLines("GuideDrawn"), Said("Terra_GuideTalk", Drawn, Opponent.Type.LeshyBoss));
-		Assert.Equal(MainLines("DryadDrawn"), Said("Terra_DryadTalk", Drawn, Opponent.Type.TrapperTraderBoss));
+		Assert.Equal(MainLines("GuideProspector"), Said("Terra_GuideTalk", Drawn, Opponent.Type.ProspectorBoss));
+		Assert.Equal(MainLines("DryadAngler"), Said("Terra_DryadTalk", Drawn, Opponent.Type.AnglerBoss));
+		Assert.Equal(MainLines("GuideDrawn"), Said("Terra_GuideTalk", Drawn, Opponent.Type.AnglerBoss));
+		Assert.Equal(MainLines("DryadDrawn"), Said("Terra_DryadTalk", Drawn, Opponent.Type.ProspectorBoss));
 	}
 
 	[Fact]

@@ -218,8 +218,8 @@ namespace Terrariascryption
             // chest itself is taken out of that pool.
             if (base.Card.Info.name == "Terra_Chest" || base.Card.Info.name == "Terra_Mimic")
             {
-                // The pool is chosen when the card is drawn, so OnResolveOnBoard relies on OnDrawn
-                // having run first.
+                // The pool is chosen when the card is drawn; OnResolveOnBoard chooses it for a card
+                // that was never drawn.
                 this.rares = CardLoader.GetUnlockedCards(CardMetaCategory.GBCPack, CardTemple.Nature);
                 this.rares.Add(CardLoader.GetCardByName("Terra_Mimic"));
                 this.rares.Add(CardLoader.GetCardByName("Terra_CoMimic"));
@@ -240,6 +240,8 @@ namespace Terrariascryption
 
         public override IEnumerator OnResolveOnBoard()
         {
+            if (this.rares.Count == 0)
+                yield return this.OnDrawn();
             System.Random random = new System.Random();
             // Next(Count) picks an index from 0 to Count minus 1, which needs Count above zero.
             CardInfo randomcard = rares[random.Next(this.rares.Count)];

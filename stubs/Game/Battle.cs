@@ -98,7 +98,7 @@ namespace DiskCardGame
 
 	public class Opponent : ManagedBehaviour
 	{
-		public enum Type { Default = 0, LeshyBoss = 3, TrapperTraderBoss = 4 }
+		public enum Type { Default = 0, ProspectorBoss = 1, AnglerBoss = 2 }
 
 		public Type OpponentType { get; private set; }
 		public int NumLives { get; set; }

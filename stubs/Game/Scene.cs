@@ -274,8 +274,8 @@ namespace DiskCardGame
 
 	public class UIEffects
 	{
-		readonly GameObject holder = new GameObject("UIEffects");
-		public T GetEffect<T>() where T : ManagedBehaviour => holder.GetComponent<T>() ?? holder.AddComponent<T>();
+		GameObject holder;
+		public T GetEffect<T>() where T : ManagedBehaviour => (holder ?? (holder = new GameObject("UIEffects"))).GetComponent<T>() ?? holder.AddComponent<T>();
 	}
 
 	public class UIManager : Singleton<UIManager>

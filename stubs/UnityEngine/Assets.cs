@@ -139,12 +139,17 @@ namespace UnityEngine
 	public class AssetBundle : Object
 	{
 		readonly List<Object> assets = new List<Object>();
+		Stream source;
 
-		public static AssetBundle LoadFromStream(Stream stream)
+		/// <summary>As in the engine, assets are read from the stream when they are loaded, so it must stay open.</summary>
+		public static AssetBundle LoadFromStream(Stream stream) => new AssetBundle { source = stream };
+
+		List<Object> ReadAssets()
 		{
-			var bundle = new AssetBundle();
+			var read = new List<Object>();
 			GameObject current = null;
-			foreach (string raw in new StreamReader(stream).ReadToEnd().Split('\n'))
+			source.Position = 0;
+			foreach (string raw in new StreamReader(source, System.Text.Encoding.UTF8, true, 1024, true).ReadToEnd().Split('\n'))
 			{
 				string line = raw.TrimEnd('\r');
 				if (line.Trim().Length == 0 || line.StartsWith("#"))
@@ -166,9 +171,9 @@ namespace UnityEngine
 				asset.name = parts[1].Split(':')[0].Trim();
 				if (asset is GameObject root && parts[1].Contains(":"))
 					AddComponents(root, parts[1].Substring(parts[1].IndexOf(':') + 1));
-				bundle.assets.Add(asset);
+				read.Add(asset);
 			}
-			return bundle;
+			return read;
 		}
 
 		static void AddChild(GameObject root, string line)
@@ -205,6 +210,8 @@ namespace UnityEngine
 		public T LoadAsset<T>(string name) where T : Object
 		{
 			T asset = assets.OfType<T>().FirstOrDefault(a => a.name == name);
+			if (asset == null && (asset = ReadAssets().OfType<T>().FirstOrDefault(a => a.name == name)) != null)
+				assets.Add(asset);
 			if (asset == null)
 				Debug.LogError($"Asset {name} of type {typeof(T).Name} is not in the bundle");
 			return asset;

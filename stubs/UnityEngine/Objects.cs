@@ -92,6 +92,11 @@ namespace UnityEngine
 		public override string ToString() => name;
 	}
 
+	public class UnityException : Exception
+	{
+		public UnityException(string message) : base(message) { }
+	}
+
 	public class ScriptableObject : Object
 	{
 		public static T CreateInstance<T>() where T : ScriptableObject, new() => new T();
@@ -138,7 +143,7 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 
-		public GameObject(string name) : this(name, true) { }
+		public GameObject(string name) : this(name, true) => ForbidWhileConstructing("GameObject");
 
 		internal GameObject(string name, bool inScene)
 		{
@@ -153,9 +158,21 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
+		[ThreadStatic] static int constructing;
+
+		/// <summary>As in the engine, a component's constructor and field initialisers may not create or find objects.</summary>
+		static void ForbidWhileConstructing(string call)
+		{
+			if (constructing > 0)
+				throw new UnityException(call + " is not allowed to be called from a MonoBehaviour constructor, call it in Awake or Start instead.");
+		}
+
 		public Component AddComponent(Type type)
 		{
-			var component = (Component)Activator.CreateInstance(type, true);
+			constructing++;
+			Component component;
+			try { component = (Component)Activator.CreateInstance(type, true); }
+			finally { constructing--; }
 			component.gameObject = this;
 			components.Add(component);
 			type.GetMethod("Awake", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(component, null);
@@ -186,7 +203,11 @@ namespace UnityEngine
 				Collect(child.gameObject, found, includeInactive);
 		}
 
-		public static GameObject Find(string name) => sceneObjects.FirstOrDefault(o => o && o.name == name);
+		public static GameObject Find(string name)
+		{
+			ForbidWhileConstructing("Find");
+			return sceneObjects.FirstOrDefault(o => o && o.name == name);
+		}
 
 		internal GameObject Copy(Transform parent)
 		{
