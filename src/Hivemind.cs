@@ -9,20 +9,20 @@ namespace Terrariascryption
         public override int[] GetStatValues()
         {
             // Only the side the card sits on is counted, and a Crimson card counts itself.
-            List<CardSlot> list = this.PlayableCard.Slot.IsPlayerSlot ? Singleton<BoardManager>.Instance.PlayerSlotsCopy : Singleton<BoardManager>.Instance.OpponentSlotsCopy;
-            int num = 0;
-            foreach (CardSlot cardSlot in list)
+            List<CardSlot> sideSlots = this.PlayableCard.Slot.IsPlayerSlot ? Singleton<BoardManager>.Instance.PlayerSlotsCopy : Singleton<BoardManager>.Instance.OpponentSlotsCopy;
+            int crimsonCount = 0;
+            foreach (CardSlot cardSlot in sideSlots)
             {
                 bool flag = cardSlot.Card != null && cardSlot.Card.Info.IsOfTribe(Plugin.Crimson_Tribe);
                 if (flag)
                 {
 
-                    num++;
+                    crimsonCount++;
                 }
             }
             // The values are {attack, health}. Three Crimson cards on the player's side give
             // attack 3, and the health entry is unused because appliesToHealth is false.
-            return new int[] { num, 0 };
+            return new int[] { crimsonCount, 0 };
         }
 
         public override SpecialStatIcon IconType

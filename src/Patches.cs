@@ -342,15 +342,15 @@ public class Patches {
 				if(__instance.HasAbility(Hook.ability)){
 					if(__instance.OnBoard){
 						bool isClose = false;
-						CardSlot Right = Singleton<BoardManager>.Instance.GetAdjacent(__instance.Slot, true);
-						CardSlot Left = Singleton<BoardManager>.Instance.GetAdjacent(__instance.Slot, false);
+						CardSlot Left = Singleton<BoardManager>.Instance.GetAdjacent(__instance.Slot, true);
+						CardSlot Right = Singleton<BoardManager>.Instance.GetAdjacent(__instance.Slot, false);
 	
 	
-						if (Right && Right.Card && Right.Card.HasAbility(Hooked.ability))
+						if (Left && Left.Card && Left.Card.HasAbility(Hooked.ability))
 						{
 							isClose = true;
 						}
-						if (Left && Left.Card && Left.Card.HasAbility(Hooked.ability))
+						if (Right && Right.Card && Right.Card.HasAbility(Hooked.ability))
 						{
 							isClose = true;
 						}

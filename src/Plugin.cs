@@ -102,27 +102,27 @@ namespace Terrariascryption
 			Stream bundleStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("Terrariascryption.Resources.terrariascryption");
 			{
 				MoonlordBundle = AssetBundle.LoadFromStream(bundleStream);
-				AudioClip item = MoonlordBundle.LoadAsset<AudioClip>("MoonLord");
-				AudioClip item2 = MoonlordBundle.LoadAsset<AudioClip>("MoonPillars");
-				AudioClip item3 = MoonlordBundle.LoadAsset<AudioClip>("WallOfFlesh");
-				AudioClip item4 = MoonlordBundle.LoadAsset<AudioClip>("WorldEater");
-				AudioClip item5 = MoonlordBundle.LoadAsset<AudioClip>("EmpressOfLight");
-				AudioClip item6 = MoonlordBundle.LoadAsset<AudioClip>("MeatBrain");
-				AudioClip item7 = MoonlordBundle.LoadAsset<AudioClip>("MoonLordSpawn");
-				AudioClip item8 = MoonlordBundle.LoadAsset<AudioClip>("MoonLordDeath");
-				AudioClip item9 = MoonlordBundle.LoadAsset<AudioClip>("MoonLordIdle1");
-				// Items 1 to 6 become loops (boss and region music) and items 7 to 9 become
+				AudioClip moonLord = MoonlordBundle.LoadAsset<AudioClip>("MoonLord");
+				AudioClip moonPillars = MoonlordBundle.LoadAsset<AudioClip>("MoonPillars");
+				AudioClip wallOfFlesh = MoonlordBundle.LoadAsset<AudioClip>("WallOfFlesh");
+				AudioClip worldEater = MoonlordBundle.LoadAsset<AudioClip>("WorldEater");
+				AudioClip empressOfLight = MoonlordBundle.LoadAsset<AudioClip>("EmpressOfLight");
+				AudioClip meatBrain = MoonlordBundle.LoadAsset<AudioClip>("MeatBrain");
+				AudioClip moonLordSpawn = MoonlordBundle.LoadAsset<AudioClip>("MoonLordSpawn");
+				AudioClip moonLordDeath = MoonlordBundle.LoadAsset<AudioClip>("MoonLordDeath");
+				AudioClip moonLordIdle1 = MoonlordBundle.LoadAsset<AudioClip>("MoonLordIdle1");
+				// The first six clips become loops (boss and region music) and the last three become
 				// one-shot sounds. The loop and sound calls later in this file refer to them by
 				// these asset names, for example "WorldEater", "MeatBrain" and "MoonLordSpawn".
-				addedLoops.Add(item);
-				addedLoops.Add(item2);
-				addedLoops.Add(item3);
-				addedLoops.Add(item4);
-				addedLoops.Add(item5);
-				addedLoops.Add(item6);
-				addedSfx.Add(item7);
-				addedSfx.Add(item8);
-				addedSfx.Add(item9);
+				addedLoops.Add(moonLord);
+				addedLoops.Add(moonPillars);
+				addedLoops.Add(wallOfFlesh);
+				addedLoops.Add(worldEater);
+				addedLoops.Add(empressOfLight);
+				addedLoops.Add(meatBrain);
+				addedSfx.Add(moonLordSpawn);
+				addedSfx.Add(moonLordDeath);
+				addedSfx.Add(moonLordIdle1);
 			}
 			Stream totemStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("Terrariascryption.Resources.terrariatotems");
 			{
@@ -185,29 +185,29 @@ namespace Terrariascryption
             // no behaviour of its own. The targeting described in the rulebook text has to come
             // from elsewhere, keyed on the stored ability ids. Passive keeps them from being
             // treated as triggered sigils.
-            AbilityInfo newAbility = AbilityManager.New(PluginGuid, "Middle Strike", "[creature] will attack only cards in the two middle slots. If a targeted slot is empty, the damage will be redirected to the opponent.", typeof(AbilityBehaviour), Tools.LoadTexture("MiddleAttackSigil"));
-            newAbility.AddMetaCategories(new AbilityMetaCategory[]
+            AbilityInfo middleStrike = AbilityManager.New(PluginGuid, "Middle Strike", "[creature] will attack only cards in the two middle slots. If a targeted slot is empty, the damage will be redirected to the opponent.", typeof(AbilityBehaviour), Tools.LoadTexture("MiddleAttackSigil"));
+            middleStrike.AddMetaCategories(new AbilityMetaCategory[]
             {
 				DiskCardGame.AbilityMetaCategory.Part1Modular
             });
-            newAbility.passive = true;
+            middleStrike.passive = true;
             // Moon Lord and both True Eye cards read these static fields when they are built.
             // These assignments must stay ahead of AddMoonLord and the eye cards.
-            Plugin.middleStrikeAbility = newAbility.ability;
-			AbilityInfo newAbility2 = AbilityManager.New(PluginGuid, "Right Strike", "[creature] will attack only cards in the slot to its right. If a targeted slot is empty, the damage will be redirected to the opponent.", typeof(AbilityBehaviour), Tools.LoadTexture("AttackSidesSigil"));
-            newAbility2.AddMetaCategories(new AbilityMetaCategory[]
+            Plugin.middleStrikeAbility = middleStrike.ability;
+			AbilityInfo rightStrike = AbilityManager.New(PluginGuid, "Right Strike", "[creature] will attack only cards in the slot to its right. If a targeted slot is empty, the damage will be redirected to the opponent.", typeof(AbilityBehaviour), Tools.LoadTexture("AttackSidesSigil"));
+            rightStrike.AddMetaCategories(new AbilityMetaCategory[]
             {
                 DiskCardGame.AbilityMetaCategory.Part1Modular
             });
-            newAbility2.passive = true;
-            Plugin.rightStrikeAbility = newAbility2.ability;
-			AbilityInfo newAbility3 = AbilityManager.New(PluginGuid, "Left Strike", "[creature] will attack only cards in the slot to its left. If a targeted slot is empty, the damage will be redirected to the opponent.", typeof(AbilityBehaviour), Tools.LoadTexture("AttackSidesSigil"));
-            newAbility3.AddMetaCategories(new AbilityMetaCategory[]
+            rightStrike.passive = true;
+            Plugin.rightStrikeAbility = rightStrike.ability;
+			AbilityInfo leftStrike = AbilityManager.New(PluginGuid, "Left Strike", "[creature] will attack only cards in the slot to its left. If a targeted slot is empty, the damage will be redirected to the opponent.", typeof(AbilityBehaviour), Tools.LoadTexture("AttackSidesSigil"));
+            leftStrike.AddMetaCategories(new AbilityMetaCategory[]
             {
 				AbilityMetaCategory.Part1Modular
             });
-            newAbility3.passive = true;
-            Plugin.leftStrikeAbility = newAbility3.ability;
+            leftStrike.passive = true;
+            Plugin.leftStrikeAbility = leftStrike.ability;
 			AddTerrain();
 			AddTownSlimes();
 			AddBlueSlime();
@@ -549,28 +549,28 @@ namespace Terrariascryption
 
 		public void AddHookedAbility()
 		{
-			AbilityInfo Hooked1 = AbilityManager.New(PluginGuid, "Hooked", "[creature] will summon Hooks on either side of it.", typeof(Hooked), Tools.LoadTexture("HookedSigil"));
-			Hooked1.SetPixelAbilityIcon(Tools.LoadTexture("HookedSigilPixel"));
-			Hooked1.powerLevel = 1;
-			Hooked1.metaCategories = new List<AbilityMetaCategory>
+			AbilityInfo hookedSigil = AbilityManager.New(PluginGuid, "Hooked", "[creature] will summon Hooks on either side of it.", typeof(Hooked), Tools.LoadTexture("HookedSigil"));
+			hookedSigil.SetPixelAbilityIcon(Tools.LoadTexture("HookedSigilPixel"));
+			hookedSigil.powerLevel = 1;
+			hookedSigil.metaCategories = new List<AbilityMetaCategory>
             {
                 AbilityMetaCategory.Part1Modular,
                 AbilityMetaCategory.Part1Rulebook
             };
-			Hooked1.canStack = false;
-			Hooked1.opponentUsable = false;
-			Hooked.ability = Hooked1.ability;
-			AbilityInfo Hook1 = AbilityManager.New(PluginGuid, "Hook", "if [creature] is not surrounded by a card bearing the Hooked Sigil it will loose all attack.", typeof(Hook), Tools.LoadTexture("HookSigil"));
-			Hook1.SetPixelAbilityIcon(Tools.LoadTexture("HookSigilPixel"));
-			Hook1.powerLevel = 1;
-			Hook1.metaCategories = new List<AbilityMetaCategory>
+			hookedSigil.canStack = false;
+			hookedSigil.opponentUsable = false;
+			Hooked.ability = hookedSigil.ability;
+			AbilityInfo hookSigil = AbilityManager.New(PluginGuid, "Hook", "if [creature] is not surrounded by a card bearing the Hooked Sigil it will loose all attack.", typeof(Hook), Tools.LoadTexture("HookSigil"));
+			hookSigil.SetPixelAbilityIcon(Tools.LoadTexture("HookSigilPixel"));
+			hookSigil.powerLevel = 1;
+			hookSigil.metaCategories = new List<AbilityMetaCategory>
             {
                 AbilityMetaCategory.Part1Modular,
                 AbilityMetaCategory.Part1Rulebook
             };
-			Hook1.canStack = false;
-			Hook1.opponentUsable = false;
-			Hook.ability = Hook1.ability;
+			hookSigil.canStack = false;
+			hookSigil.opponentUsable = false;
+			Hook.ability = hookSigil.ability;
 		}
 
 		public void AddRandomRareAbility()
@@ -594,12 +594,12 @@ namespace Terrariascryption
 			// Ability and trait values cast from raw integers refer to base-game enum entries.
 			// Cards built this way are named with the "Terra" prefix, so CardLoader finds them as
 			// "Terra_<name>", which is the form used throughout the encounters.
-			CardInfo TileDebug = CardManager.New("Terra", "DeadTree", "Dead Tree", 0, 6, "Tree but ded.").SetPortrait(Tools.LoadTexture("DeadTree")).AddAbilities(new Ability[] {(Ability)23 }).SetTerrain();
-			CardManager.Add("Terra", TileDebug);
-			CardInfo BiomeBoulder = CardManager.New("Terra", "CrimsonBoulder", "Boulder", 0, 5, "Tree but ded.").SetPortrait(Tools.LoadTexture("CrimsonBoulder")).AddAbilities(new Ability[] {(Ability)105, (Ability)15}).SetTerrain(); 
-			CardManager.Add("Terra", BiomeBoulder);
-			CardInfo BiomeBoulder1 = CardManager.New("Terra", "CorruptionBoulder", "Boulder", 0, 5, "Tree but ded.").SetPortrait(Tools.LoadTexture("CorruptionBoulder")).AddAbilities(new Ability[] {(Ability)105, (Ability)30}).SetTerrain(); 
-			CardManager.Add("Terra", BiomeBoulder1);
+			CardInfo DeadTree = CardManager.New("Terra", "DeadTree", "Dead Tree", 0, 6, "Tree but ded.").SetPortrait(Tools.LoadTexture("DeadTree")).AddAbilities(new Ability[] {(Ability)23 }).SetTerrain();
+			CardManager.Add("Terra", DeadTree);
+			CardInfo CrimsonBoulder = CardManager.New("Terra", "CrimsonBoulder", "Boulder", 0, 5, "Tree but ded.").SetPortrait(Tools.LoadTexture("CrimsonBoulder")).AddAbilities(new Ability[] {(Ability)105, (Ability)15}).SetTerrain(); 
+			CardManager.Add("Terra", CrimsonBoulder);
+			CardInfo CorruptionBoulder = CardManager.New("Terra", "CorruptionBoulder", "Boulder", 0, 5, "Tree but ded.").SetPortrait(Tools.LoadTexture("CorruptionBoulder")).AddAbilities(new Ability[] {(Ability)105, (Ability)30}).SetTerrain(); 
+			CardManager.Add("Terra", CorruptionBoulder);
 		}
 
 // Slime Cards
@@ -633,16 +633,16 @@ namespace Terrariascryption
 			CardManager.Add("Terra", Chest);
 			CardInfo Mimic = CardManager.New("Terra", "Mimic", "Mimic", 2, 2, "Talking to a chest doesn't cause craziness, but if the chest answers back, it may cause death! It still contains rare treasure, regardless!").SetCost(0, 0, 0).AddAbilities(RandomRare.ability).AddTribes(Normal_Tribe).AddAppearances((CardAppearanceBehaviour.Appearance)7).AddTraits((Trait)19).SetPortrait(Tools.LoadTexture("ChestMimic")).SetEmissivePortrait(Tools.LoadTexture("ChestMimic_e"));
 			CardManager.Add("Terra", Mimic);
-			CardInfo CrimsonMimic = CardManager.New("Terra", "CoMimic", "Corrupted Mimic", 3, 3, "Mimics which fall to Corruption grow larger and more powerful as a result. They can be birthed from ordinary chests by force.").SetCost(0, 0, 0).AddAbilities((Ability)100).AddTribes(Corruption_Tribe).AddAppearances((CardAppearanceBehaviour.Appearance)7).AddTraits((Trait)19).SetPortrait(Tools.LoadTexture("CorruptionMimic")).SetEmissivePortrait(Tools.LoadTexture("CorruptionMimic_e"));
+			CardInfo CorruptedMimic = CardManager.New("Terra", "CoMimic", "Corrupted Mimic", 3, 3, "Mimics which fall to Corruption grow larger and more powerful as a result. They can be birthed from ordinary chests by force.").SetCost(0, 0, 0).AddAbilities((Ability)100).AddTribes(Corruption_Tribe).AddAppearances((CardAppearanceBehaviour.Appearance)7).AddTraits((Trait)19).SetPortrait(Tools.LoadTexture("CorruptionMimic")).SetEmissivePortrait(Tools.LoadTexture("CorruptionMimic_e"));
+			CardManager.Add("Terra", CorruptedMimic);
+			CardInfo CrimsonMimic = CardManager.New("Terra", "CrMimic", "Crimson Mimic", 3, 3, "Mimics which are enthralled by the Crimson are empowered dramatically. They can be birthed from ordinary chests by force.").SetCost(0, 0, 0).AddAbilities((Ability)100).AddTribes(Crimson_Tribe).AddAppearances((CardAppearanceBehaviour.Appearance)7).AddTraits((Trait)19).SetPortrait(Tools.LoadTexture("CrimsonMimic")).SetEmissivePortrait(Tools.LoadTexture("CrimsonMimic_e"));
 			CardManager.Add("Terra", CrimsonMimic);
-			CardInfo CorruptionMimic = CardManager.New("Terra", "CrMimic", "Crimson Mimic", 3, 3, "Mimics which are enthralled by the Crimson are empowered dramatically. They can be birthed from ordinary chests by force.").SetCost(0, 0, 0).AddAbilities((Ability)100).AddTribes(Crimson_Tribe).AddAppearances((CardAppearanceBehaviour.Appearance)7).AddTraits((Trait)19).SetPortrait(Tools.LoadTexture("CrimsonMimic")).SetEmissivePortrait(Tools.LoadTexture("CrimsonMimic_e"));
-			CardManager.Add("Terra", CorruptionMimic);
 		}
 // Eye of Cthulu Cards
 		public void AddEyeServant()
 		{
-			CardInfo EyeProt = CardManager.New("Terra", "EyeServant", "Eye Servant", 1, 1, "A piece of Cthulhu ripped from his body centuries ago in a bloody war. It wanders the night seeking its host body... and revenge!").SetCost(1, 0, 0).AddAbilities((Ability)62).AddTribes(Normal_Tribe).SetPortrait(Tools.LoadTexture("EyeServant")).SetPixelPortrait(Tools.LoadTexture("EyeServantPixel")).SetEmissivePortrait(Tools.LoadTexture("EyeServant_e"));
-			CardManager.Add("Terra", EyeProt);
+			CardInfo EyeServant = CardManager.New("Terra", "EyeServant", "Eye Servant", 1, 1, "A piece of Cthulhu ripped from his body centuries ago in a bloody war. It wanders the night seeking its host body... and revenge!").SetCost(1, 0, 0).AddAbilities((Ability)62).AddTribes(Normal_Tribe).SetPortrait(Tools.LoadTexture("EyeServant")).SetPixelPortrait(Tools.LoadTexture("EyeServantPixel")).SetEmissivePortrait(Tools.LoadTexture("EyeServant_e"));
+			CardManager.Add("Terra", EyeServant);
 		}
 		public void AddEyeOfCthulu2()
 		{
@@ -657,8 +657,8 @@ namespace Terrariascryption
 		}
 		public void AddLunaticCultistIce()
 		{
-			CardInfo Ice = CardManager.New("Terra", "LunarCultistIce", "Ice Mist", 1, 1, "Beneath the Hallow's cleansing blanket lies a vengeful fae goddess bent on scrubbing the land of any and all impurity.").SetCost(0, 0, 0).AddAbilities((Ability)33, (Ability)35).AddTribes(Normal_Tribe).SetPortrait(Tools.LoadTexture("LunaticCultist_Ice")).SetPixelPortrait(Tools.LoadTexture("LunaticCultist_IcePixel")); 
-			CardManager.Add("Terra", Ice);
+			CardInfo LunaticCultistIce = CardManager.New("Terra", "LunarCultistIce", "Ice Mist", 1, 1, "Beneath the Hallow's cleansing blanket lies a vengeful fae goddess bent on scrubbing the land of any and all impurity.").SetCost(0, 0, 0).AddAbilities((Ability)33, (Ability)35).AddTribes(Normal_Tribe).SetPortrait(Tools.LoadTexture("LunaticCultist_Ice")).SetPixelPortrait(Tools.LoadTexture("LunaticCultist_IcePixel")); 
+			CardManager.Add("Terra", LunaticCultistIce);
 		}
 		public void AddLunaticCultistBolt()
 		{
@@ -692,13 +692,13 @@ namespace Terrariascryption
 		}
 		public void AddMoonlordsEyeRight()
 		{
-                CardInfo EyeAttack = CardManager.New("Terra", "MoonlordEyeRight", "True Eye", 1, 10, "A fanatical leader hell-bent on bringing about the apocalypse by reviving the great Cthulhu through behind-the-scenes scheming.").SetCost(0, 0, 0).AddAbilities((Ability)54, rightStrikeAbility).AddTribes(Normal_Tribe).AddTraits((Trait)12).AddAppearances((CardAppearanceBehaviour.Appearance)7).SetPortrait(Tools.LoadTexture("MoonLordTrueEye"));
-			CardManager.Add("Terra", EyeAttack);
+                CardInfo TrueEyeRight = CardManager.New("Terra", "MoonlordEyeRight", "True Eye", 1, 10, "A fanatical leader hell-bent on bringing about the apocalypse by reviving the great Cthulhu through behind-the-scenes scheming.").SetCost(0, 0, 0).AddAbilities((Ability)54, rightStrikeAbility).AddTribes(Normal_Tribe).AddTraits((Trait)12).AddAppearances((CardAppearanceBehaviour.Appearance)7).SetPortrait(Tools.LoadTexture("MoonLordTrueEye"));
+			CardManager.Add("Terra", TrueEyeRight);
 		}
 		public void AddMoonlordsEyeLeft()
 		{
-                CardInfo EyeAttackLeft = CardManager.New("Terra", "MoonlordEyeLeft", "True Eye", 1, 10, "A fanatical leader hell-bent on bringing about the apocalypse by reviving the great Cthulhu through behind-the-scenes scheming.").SetCost(0, 0, 0).AddAbilities((Ability)54, leftStrikeAbility).AddTribes(Normal_Tribe).AddTraits((Trait)12).AddAppearances((CardAppearanceBehaviour.Appearance)7).SetPortrait(Tools.LoadTexture("MoonLordTrueEye"));
-			CardManager.Add("Terra", EyeAttackLeft);
+                CardInfo TrueEyeLeft = CardManager.New("Terra", "MoonlordEyeLeft", "True Eye", 1, 10, "A fanatical leader hell-bent on bringing about the apocalypse by reviving the great Cthulhu through behind-the-scenes scheming.").SetCost(0, 0, 0).AddAbilities((Ability)54, leftStrikeAbility).AddTribes(Normal_Tribe).AddTraits((Trait)12).AddAppearances((CardAppearanceBehaviour.Appearance)7).SetPortrait(Tools.LoadTexture("MoonLordTrueEye"));
+			CardManager.Add("Terra", TrueEyeLeft);
 		}
 // World Eater Cards
 		public void AddEaterOfWorlds2()
@@ -752,8 +752,8 @@ namespace Terrariascryption
             string RegionShortName = "Moon";
             // Regions 0 and 1 of the base progression are read only to borrow scenery, items, fog
             // and map textures. The lists are shared by reference, not copied.
-            RegionData JunkYardRegionData = RegionProgression.Instance.regions[0];
-            RegionData LandfillRegionData = RegionProgression.Instance.regions[1];
+            RegionData FirstRegionData = RegionProgression.Instance.regions[0];
+            RegionData SecondRegionData = RegionProgression.Instance.regions[1];
             RegionData BuildRegionData = new RegionData
             {
                 ambientLoopId = "",
@@ -767,24 +767,24 @@ namespace Terrariascryption
 			BuildRegionData.bosses = new List<Opponent.Type> { MoonLordBoss};
             BuildRegionData.bossPrepCondition = null;
             BuildRegionData.bossPrepEncounter = null;
-            BuildRegionData.consumableItems = JunkYardRegionData.consumableItems;
+            BuildRegionData.consumableItems = FirstRegionData.consumableItems;
             BuildRegionData.dustParticlesDisabled = false;
-            BuildRegionData.mapParticlesPrefabs = LandfillRegionData.mapParticlesPrefabs;
+            BuildRegionData.mapParticlesPrefabs = SecondRegionData.mapParticlesPrefabs;
             // Encounters is left null because the only battle in this region is the predefined
             // boss node below.
             BuildRegionData.encounters = null;
-            BuildRegionData.fillerScenery = LandfillRegionData.fillerScenery;
-            BuildRegionData.scarceScenery = JunkYardRegionData.scarceScenery;
-            BuildRegionData.predefinedScenery = LandfillRegionData.predefinedScenery;
+            BuildRegionData.fillerScenery = SecondRegionData.fillerScenery;
+            BuildRegionData.scarceScenery = FirstRegionData.scarceScenery;
+            BuildRegionData.predefinedScenery = SecondRegionData.predefinedScenery;
             BuildRegionData.fogAlpha = 0f;
             BuildRegionData.fogEnabled = false;
-            BuildRegionData.fogProfile = JunkYardRegionData.fogProfile;
-            BuildRegionData.likelyCards = JunkYardRegionData.likelyCards;
-            BuildRegionData.mapAlbedo = LandfillRegionData.mapAlbedo;
-            BuildRegionData.mapEmission = LandfillRegionData.mapEmission;
-            BuildRegionData.mapEmissionColor = LandfillRegionData.mapEmissionColor;
+            BuildRegionData.fogProfile = FirstRegionData.fogProfile;
+            BuildRegionData.likelyCards = FirstRegionData.likelyCards;
+            BuildRegionData.mapAlbedo = SecondRegionData.mapAlbedo;
+            BuildRegionData.mapEmission = SecondRegionData.mapEmission;
+            BuildRegionData.mapEmissionColor = SecondRegionData.mapEmissionColor;
             BuildRegionData.silenceCabinAmbience = false;
-            BuildRegionData.terrainCards = JunkYardRegionData.terrainCards;
+            BuildRegionData.terrainCards = FirstRegionData.terrainCards;
             // Node rows run from the start of the map to the boss. The first row holds a single
             // plain node, the second holds four service nodes side by side, and the last row is
             // the boss. Positions are fractions of the map, so 0.5 is centred horizontally.
@@ -842,8 +842,8 @@ namespace Terrariascryption
         public void AddCrimsonRegion()
         {
             string RegionShortName = "CrimsonRegion";
-            RegionData JunkYardRegionData = RegionProgression.Instance.regions[0];
-            RegionData LandfillRegionData = RegionProgression.Instance.regions[1];
+            RegionData FirstRegionData = RegionProgression.Instance.regions[0];
+            RegionData SecondRegionData = RegionProgression.Instance.regions[1];
             RegionData BuildRegionData = new RegionData
             {
                 ambientLoopId = "MeatBrain",
@@ -858,27 +858,27 @@ namespace Terrariascryption
             BuildRegionData.bosses = new List<Opponent.Type> { Plugin.CrimsonBossOpponent.FullOpponent.Id };
             BuildRegionData.bossPrepCondition = null;
             BuildRegionData.bossPrepEncounter = null;
-            BuildRegionData.consumableItems = JunkYardRegionData.consumableItems;
+            BuildRegionData.consumableItems = FirstRegionData.consumableItems;
             BuildRegionData.dustParticlesDisabled = false;
-            BuildRegionData.mapParticlesPrefabs = LandfillRegionData.mapParticlesPrefabs;
+            BuildRegionData.mapParticlesPrefabs = SecondRegionData.mapParticlesPrefabs;
             BuildRegionData.encounters = null;
-            BuildRegionData.fillerScenery = LandfillRegionData.fillerScenery;
-            BuildRegionData.scarceScenery = JunkYardRegionData.scarceScenery;
-            BuildRegionData.predefinedScenery = LandfillRegionData.predefinedScenery;
+            BuildRegionData.fillerScenery = SecondRegionData.fillerScenery;
+            BuildRegionData.scarceScenery = FirstRegionData.scarceScenery;
+            BuildRegionData.predefinedScenery = SecondRegionData.predefinedScenery;
             BuildRegionData.fogAlpha = 0f;
             BuildRegionData.fogEnabled = false;
-            BuildRegionData.fogProfile = JunkYardRegionData.fogProfile;
-            BuildRegionData.likelyCards = JunkYardRegionData.likelyCards;
-            BuildRegionData.mapAlbedo = LandfillRegionData.mapAlbedo;
-            BuildRegionData.mapEmission = LandfillRegionData.mapEmission;
-            BuildRegionData.mapEmissionColor = LandfillRegionData.mapEmissionColor;
+            BuildRegionData.fogProfile = FirstRegionData.fogProfile;
+            BuildRegionData.likelyCards = FirstRegionData.likelyCards;
+            BuildRegionData.mapAlbedo = SecondRegionData.mapAlbedo;
+            BuildRegionData.mapEmission = SecondRegionData.mapEmission;
+            BuildRegionData.mapEmissionColor = SecondRegionData.mapEmissionColor;
             BuildRegionData.silenceCabinAmbience = false;
             BuildRegionData.terrainCards = new List<CardInfo>
             {
                 CardLoader.GetCardByName("Terra_CrimsonBoulder"),
 				CardLoader.GetCardByName("Terra_DeadTree")
             };
-            BuildRegionData.predefinedNodes = JunkYardRegionData.predefinedNodes;
+            BuildRegionData.predefinedNodes = FirstRegionData.predefinedNodes;
             ((UnityEngine.Object)BuildRegionData).name = (PluginGuid + "." + RegionShortName);
             CrimsonRegion = BuildRegionData;
             // The second argument is the region tier passed to RegionManager.
@@ -887,8 +887,8 @@ namespace Terrariascryption
         public void AddCorruptionRegion()
         {
             string RegionShortName = "CorruptionRegion";
-            RegionData JunkYardRegionData = RegionProgression.Instance.regions[0];
-            RegionData LandfillRegionData = RegionProgression.Instance.regions[1];
+            RegionData FirstRegionData = RegionProgression.Instance.regions[0];
+            RegionData SecondRegionData = RegionProgression.Instance.regions[1];
             RegionData BuildRegionData = new RegionData
             {
                 ambientLoopId = "WorldEater",
@@ -899,27 +899,27 @@ namespace Terrariascryption
             BuildRegionData.bosses = new List<Opponent.Type> { Plugin.CorruptionBossOpponent.FullOpponent.Id };
             BuildRegionData.bossPrepCondition = null;
             BuildRegionData.bossPrepEncounter = null;
-            BuildRegionData.consumableItems = JunkYardRegionData.consumableItems;
+            BuildRegionData.consumableItems = FirstRegionData.consumableItems;
             BuildRegionData.dustParticlesDisabled = false;
-            BuildRegionData.mapParticlesPrefabs = LandfillRegionData.mapParticlesPrefabs;
+            BuildRegionData.mapParticlesPrefabs = SecondRegionData.mapParticlesPrefabs;
             BuildRegionData.encounters = null;
-            BuildRegionData.fillerScenery = LandfillRegionData.fillerScenery;
-            BuildRegionData.scarceScenery = JunkYardRegionData.scarceScenery;
-            BuildRegionData.predefinedScenery = LandfillRegionData.predefinedScenery;
+            BuildRegionData.fillerScenery = SecondRegionData.fillerScenery;
+            BuildRegionData.scarceScenery = FirstRegionData.scarceScenery;
+            BuildRegionData.predefinedScenery = SecondRegionData.predefinedScenery;
             BuildRegionData.fogAlpha = 0f;
             BuildRegionData.fogEnabled = false;
-            BuildRegionData.fogProfile = JunkYardRegionData.fogProfile;
-            BuildRegionData.likelyCards = JunkYardRegionData.likelyCards;
-            BuildRegionData.mapAlbedo = LandfillRegionData.mapAlbedo;
-            BuildRegionData.mapEmission = LandfillRegionData.mapEmission;
-            BuildRegionData.mapEmissionColor = LandfillRegionData.mapEmissionColor;
+            BuildRegionData.fogProfile = FirstRegionData.fogProfile;
+            BuildRegionData.likelyCards = FirstRegionData.likelyCards;
+            BuildRegionData.mapAlbedo = SecondRegionData.mapAlbedo;
+            BuildRegionData.mapEmission = SecondRegionData.mapEmission;
+            BuildRegionData.mapEmissionColor = SecondRegionData.mapEmissionColor;
             BuildRegionData.silenceCabinAmbience = false;
             BuildRegionData.terrainCards = new List<CardInfo>
             {
                 CardLoader.GetCardByName("Terra_CorruptionBoulder"),
                 CardLoader.GetCardByName("Terra_DeadTree")
             };
-            BuildRegionData.predefinedNodes = JunkYardRegionData.predefinedNodes;
+            BuildRegionData.predefinedNodes = FirstRegionData.predefinedNodes;
             ((UnityEngine.Object)BuildRegionData).name = (PluginGuid + "." + RegionShortName);
             CorruptionRegion = BuildRegionData;
             RegionManager.Add(CorruptionRegion, 1);
@@ -1506,10 +1506,10 @@ namespace Terrariascryption
         }
 		public void AddMartianStuff()
 		{
-            Type type = typeof(Plugin.MartianEventSequencer);
-            Type type2 = typeof(Plugin.MartianEvent);
-            MartianSequencer = SpecialSequenceManager.Add(PluginGuid, type.Name, type).Id;
-            MartianBoss = OpponentManager.Add(PluginGuid, type2.Name, MartianSequencer, type2, new List<Texture2D>
+            Type sequencerType = typeof(Plugin.MartianEventSequencer);
+            Type opponentType = typeof(Plugin.MartianEvent);
+            MartianSequencer = SpecialSequenceManager.Add(PluginGuid, sequencerType.Name, sequencerType).Id;
+            MartianBoss = OpponentManager.Add(PluginGuid, opponentType.Name, MartianSequencer, opponentType, new List<Texture2D>
 			{
 				Tools.LoadTexture("MartianNode_1"),
                 Tools.LoadTexture("MartianNode_2"),
@@ -1528,10 +1528,10 @@ namespace Terrariascryption
 
 		public void AddBossStuff()
 		{
-            Type type = typeof(ExpertMoonLordSpecialBattleSequencer);
-            Type type2 = typeof(ExpertMoonLordBossOpponent);
-			MoonLordBattleSequencer = SpecialSequenceManager.Add(PluginGuid, type.Name, type).Id;
-            MoonLordBoss = OpponentManager.Add(PluginGuid, type2.Name, MoonLordBattleSequencer, type2, new List<Texture2D>
+            Type sequencerType = typeof(ExpertMoonLordSpecialBattleSequencer);
+            Type opponentType = typeof(ExpertMoonLordBossOpponent);
+			MoonLordBattleSequencer = SpecialSequenceManager.Add(PluginGuid, sequencerType.Name, sequencerType).Id;
+            MoonLordBoss = OpponentManager.Add(PluginGuid, opponentType.Name, MoonLordBattleSequencer, opponentType, new List<Texture2D>
 			{
 				Tools.LoadTexture("animated_bossnode_moonlord_1"),
 				Tools.LoadTexture("animated_bossnode_moonlord_2"),
@@ -1770,9 +1770,9 @@ namespace Terrariascryption
 				{
 					Singleton<CameraEffects>.Instance.SetFogAlpha(0f);
 					Singleton<CameraEffects>.Instance.TweenFogAlpha(0.3f, 2f);
-					Color lightPurple = GameColors.Instance.darkPurple;
-					lightPurple.a = 0.5f;
-					Singleton<TableVisualEffectsManager>.Instance.ChangeTableColors(GameColors.Instance.purple, GameColors.Instance.lightPurple, this.InteractablesGlowColor, lightPurple, GameColors.Instance.lightPurple, this.InteractablesGlowColor, GameColors.Instance.lightPurple, GameColors.Instance.gray, GameColors.Instance.lightGray);
+					Color translucentPurple = GameColors.Instance.darkPurple;
+					translucentPurple.a = 0.5f;
+					Singleton<TableVisualEffectsManager>.Instance.ChangeTableColors(GameColors.Instance.purple, GameColors.Instance.lightPurple, this.InteractablesGlowColor, translucentPurple, GameColors.Instance.lightPurple, this.InteractablesGlowColor, GameColors.Instance.lightPurple, GameColors.Instance.gray, GameColors.Instance.lightGray);
 					return;
 				}
 				Singleton<TableVisualEffectsManager>.Instance.ResetTableColors();
@@ -1953,9 +1953,9 @@ namespace Terrariascryption
 				{
 					Singleton<CameraEffects>.Instance.SetFogAlpha(0f);
 					Singleton<CameraEffects>.Instance.TweenFogAlpha(0.3f, 2f);
-					Color lightRed = GameColors.Instance.darkRed;
-					lightRed.a = 0.5f;
-					Singleton<TableVisualEffectsManager>.Instance.ChangeTableColors(GameColors.Instance.red, GameColors.Instance.brightRed, this.InteractablesGlowColor, lightRed, GameColors.Instance.brightRed, this.InteractablesGlowColor, GameColors.Instance.brightRed, GameColors.Instance.gray, GameColors.Instance.lightGray);
+					Color translucentRed = GameColors.Instance.darkRed;
+					translucentRed.a = 0.5f;
+					Singleton<TableVisualEffectsManager>.Instance.ChangeTableColors(GameColors.Instance.red, GameColors.Instance.brightRed, this.InteractablesGlowColor, translucentRed, GameColors.Instance.brightRed, this.InteractablesGlowColor, GameColors.Instance.brightRed, GameColors.Instance.gray, GameColors.Instance.lightGray);
 					return;
 				}
 				Singleton<TableVisualEffectsManager>.Instance.ResetTableColors();

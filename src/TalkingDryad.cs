@@ -45,9 +45,9 @@ internal static class TalkingDryad
         // Every child is moved to the CardOffscreen layer, the parent too, so the whole face
         // renders in the offscreen card pass rather than in the main scene.
         int layer = LayerMask.NameToLayer("CardOffscreen");
-        foreach (Transform item in Face.GetComponentsInChildren<Transform>())
+        foreach (Transform child in Face.GetComponentsInChildren<Transform>())
         {
-            item.gameObject.layer = layer;
+            child.gameObject.layer = layer;
         }
         Face.layer = layer;
         

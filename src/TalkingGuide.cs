@@ -39,9 +39,9 @@ internal static class TalkingGuide
         characterFace.voiceSoundPitch = 0.7f;
         characterFace.eyes.blinkRate = 1.5f;
         int layer = LayerMask.NameToLayer("CardOffscreen");
-        foreach (Transform item in Face.GetComponentsInChildren<Transform>())
+        foreach (Transform child in Face.GetComponentsInChildren<Transform>())
         {
-            item.gameObject.layer = layer;
+            child.gameObject.layer = layer;
         }
         Face.layer = layer;
         

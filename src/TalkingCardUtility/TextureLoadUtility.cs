@@ -10,26 +10,26 @@ namespace TalkingCardUtility
         {
             // The pivot defaults to the sprite's centre, and at 100 pixels per unit a
             // 100-pixel-wide texture is one world unit wide.
-            Vector2 vector = new Vector2(0.5f, 0.5f);
+            Vector2 spritePivot = new Vector2(0.5f, 0.5f);
             if (pivot != null)
             {
-                vector = new Vector2(pivot.Value.x, pivot.Value.y);
+                spritePivot = new Vector2(pivot.Value.x, pivot.Value.y);
             }
             // Point filtering keeps pixel art sharp when scaled, and it changes the texture passed
             // in.
             tex.filterMode = FilterMode.Point;
-            return Sprite.Create(tex, new Rect(0f, 0f, (float)tex.width, (float)tex.height), vector, 100f);
+            return Sprite.Create(tex, new Rect(0f, 0f, (float)tex.width, (float)tex.height), spritePivot, 100f);
         }
 
         public static Texture2D LoadTex(string path)
         {
-            byte[] array = TextureLoadUtility.ExtractEmbeddedResource(path);
+            byte[] imageData = TextureLoadUtility.ExtractEmbeddedResource(path);
             // The 2x2 size is only a placeholder because LoadImage resizes the texture to the
             // decoded image.
-            Texture2D texture2D = new Texture2D(2, 2);
-            ImageConversion.LoadImage(texture2D, array);
-            texture2D.filterMode = FilterMode.Point;
-            return texture2D;
+            Texture2D texture = new Texture2D(2, 2);
+            ImageConversion.LoadImage(texture, imageData);
+            texture.filterMode = FilterMode.Point;
+            return texture;
         }
 
         public static byte[] ExtractEmbeddedResource(string filePath)
@@ -41,22 +41,22 @@ namespace TalkingCardUtility
             // Resources are looked up in the assembly that called this method, which for calls
             // through LoadTex is this assembly.
             Assembly callingAssembly = Assembly.GetCallingAssembly();
-            byte[] array;
+            byte[] resource;
             using (Stream manifestResourceStream = callingAssembly.GetManifestResourceStream(filePath))
             {
                 // A missing resource gives null rather than an exception.
                 if (manifestResourceStream == null)
                 {
-                    array = null;
+                    resource = null;
                 }
                 else
                 {
                     byte[] array2 = new byte[manifestResourceStream.Length];
                     manifestResourceStream.Read(array2, 0, array2.Length);
-                    array = array2;
+                    resource = array2;
                 }
             }
-            return array;
+            return resource;
         }
     }
 }
