@@ -36,20 +36,18 @@ namespace Terrariascryption
         {
             // Unity's bool conversion also treats a destroyed card as false, so particles stop
             // once the card is gone.
-            bool flag = base.Card && base.Card.OnBoard && !base.Card.Dead;
-            if (flag)
+            if (base.Card && base.Card.OnBoard && !base.Card.Dead)
             {
                 // The timer counts down by the step time. At 0.02 s steps the first 0.1 s runs out
                 // after about five steps, and each later burst waits a random 0.1 to 0.5 s.
-                bool flag2 = this.timer > 0f;
-                if (flag2)
+                if (this.timer > 0f)
                 {
                     this.timer -= UnityEngine.Time.deltaTime;
                 }
                 else
                 {
                     this.timer = UnityEngine.Random.Range(0.1f, 0.5f);
-                    Tools.SpawnParticlesOnCard(base.Card, AcidAbility.acidTex, (float)-0.1);
+                    Tools.SpawnParticlesOnCard(base.Card, AcidAbility.acidTex, -0.1f);
                 }
             }
             base.ManagedFixedUpdate();

@@ -30,10 +30,9 @@ namespace Terrariascryption
         {
             // Evolving cards are excluded, and so are cards that already have Acid or carry
             // ProtectAcid, so the ability is never stacked twice.
-            bool flag = target != null && target.LacksTrait(Trait.Evolve) &&
+            if (target != null && target.LacksTrait(Trait.Evolve) &&
                         target.LacksAbility(AcidAbility.ability) &&
-                        target.LacksAbility(ProtectAcid.ability);
-            if (flag)
+                        target.LacksAbility(ProtectAcid.ability))
             {
                 Singleton<ViewManager>.Instance.SwitchToView(View.Board, false, true);
                 yield return new WaitForSeconds(0.1f);

@@ -9,8 +9,7 @@ namespace Terrariascryption
         {
             // This runs after a successful strafe and fills the slot the card just left with a
             // servant.
-            IEnumerator enumerator = BoardManager.Instance.CreateCardInSlot(CardLoader.GetCardByName("Terra_EyeServant"), oldSlot, 0.1f, true);
-            yield return enumerator;
+            yield return BoardManager.Instance.CreateCardInSlot(CardLoader.GetCardByName("Terra_EyeServant"), oldSlot, 0.1f, true);
             yield break;
         }
 

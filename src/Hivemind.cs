@@ -13,8 +13,7 @@ namespace Terrariascryption
             int crimsonCount = 0;
             foreach (CardSlot cardSlot in sideSlots)
             {
-                bool flag = cardSlot.Card != null && cardSlot.Card.Info.IsOfTribe(Plugin.Crimson_Tribe);
-                if (flag)
+                if (cardSlot.Card != null && cardSlot.Card.Info.IsOfTribe(Plugin.Crimson_Tribe))
                 {
 
                     crimsonCount++;
@@ -35,7 +34,7 @@ namespace Terrariascryption
 
         public static void AddSpecialStatIcons()
         {
-            StatIconInfo statIconInfo = AbilityExtensions.SetDefaultPart1Ability(AbilityExtensions.SetPixelIcon(AbilityExtensions.SetIcon(StatIconManager.New("Pelvenix_2006.Inscryption.Terrariascryption", "Hivemind", "The value represented with this sigil is equal to the number of Crimson tribes on the board.", typeof(Hivemind)), Tools.LoadTexture("HiveStat"), null), Tools.LoadTexture("HiveStatPixel"), null));
+            StatIconInfo statIconInfo = StatIconManager.New("Pelvenix_2006.Inscryption.Terrariascryption", "Hivemind", "The value represented with this sigil is equal to the number of Crimson tribes on the board.", typeof(Hivemind)).SetIcon(Tools.LoadTexture("HiveStat")).SetPixelIcon(Tools.LoadTexture("HiveStatPixel")).SetDefaultPart1Ability();
             statIconInfo.appliesToAttack = true;
             statIconInfo.appliesToHealth = false;
             // The same plugin id must be given to both New and Add for the icon to be registered

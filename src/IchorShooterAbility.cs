@@ -29,10 +29,9 @@ namespace Terrariascryption
         {
             // Evolving cards are excluded, and so are cards that already have Ichor or carry
             // ProtectIchor.
-            bool flag = target != null && target.LacksTrait(Trait.Evolve) &&
+            if (target != null && target.LacksTrait(Trait.Evolve) &&
                         target.LacksAbility(IchorSigil.ability) &&
-                        target.LacksAbility(ProtectIchor.ability);
-            if (flag)
+                        target.LacksAbility(ProtectIchor.ability))
             {
                 Singleton<ViewManager>.Instance.SwitchToView(View.Board, false, true);
                 yield return new WaitForSeconds(0.1f);

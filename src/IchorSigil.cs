@@ -31,18 +31,16 @@ namespace Terrariascryption
 
         public override void ManagedFixedUpdate()
         {
-            bool flag = base.Card && base.Card.OnBoard && !base.Card.Dead;
-            if (flag)
+            if (base.Card && base.Card.OnBoard && !base.Card.Dead)
             {
-                bool flag2 = this.timer > 0f;
-                if (flag2)
+                if (this.timer > 0f)
                 {
                     this.timer -= UnityEngine.Time.deltaTime;
                 }
                 else
                 {
                     this.timer = UnityEngine.Random.Range(0.1f, 0.5f);
-                    Tools.SpawnParticlesOnCard(base.Card, IchorSigil.ichorTex, (float)-0.1);
+                    Tools.SpawnParticlesOnCard(base.Card, IchorSigil.ichorTex, -0.1f);
                 }
             }
             base.ManagedFixedUpdate();

@@ -20,7 +20,7 @@ using Infiniscryption.PackManagement;
 
 namespace Terrariascryption
 {
-	[BepInPlugin("Talbelia.Inscryption.Terrariascryption", "Terrariascryption", "0.0.1")]
+	[BepInPlugin(PluginGuid, PluginName, PluginVersion)]
     [BepInDependency("cyantist.inscryption.api", BepInDependency.DependencyFlags.HardDependency)]
     [BepInDependency("zorro.inscryption.infiniscryption.packmanager", BepInDependency.DependencyFlags.HardDependency)]
     public partial class Plugin : BaseUnityPlugin
@@ -135,7 +135,7 @@ namespace Terrariascryption
             MoonlordAnimatedPortrait.transform.Find("Anim").localPosition = new Vector3(0f, 0.16f, 0f);
             // Every child, inactive ones included, is moved to the CardOffscreen layer. Any child
             // left on another layer would be drawn by the wrong camera.
-            MoonlordAnimatedPortrait.GetComponentsInChildren<Transform>(true).ToList<Transform>().ForEach((Transform x) => x.gameObject.layer = LayerMask.NameToLayer("CardOffscreen"));
+            MoonlordAnimatedPortrait.GetComponentsInChildren<Transform>(true).ToList().ForEach(x => x.gameObject.layer = LayerMask.NameToLayer("CardOffscreen"));
             MoonlordLaser = MoonlordBundle.LoadAsset<Material>("WhiteLaser");
             NebulaPillar = MoonlordBundle.LoadAsset<GameObject>("NebulaPillar");
             NebulaParticle = MoonlordBundle.LoadAsset<GameObject>("NebulaParticles");
@@ -354,7 +354,7 @@ namespace Terrariascryption
 
 		public void AddForcedEmission() 
 		{
-			CardAppearanceBehaviourManager.FullCardAppearanceBehaviour force = CardAppearanceBehaviourManager.Add(PluginGuid, "ForceEmission", typeof(ForceEmission));
+			CardAppearanceBehaviourManager.Add(PluginGuid, "ForceEmission", typeof(ForceEmission));
 		}
 
 		public void AddKingSlimeAbility()
@@ -685,7 +685,7 @@ namespace Terrariascryption
 		{
 			// Moon Lord uses middleStrikeAbility, so AddMoonLord must come after the strike sigils
 			// are registered in Awake.
-			CardInfo Moonlord = CardManager.New("Terra", "Moonlord", "Moon Lord", 1, 100, "Get UwUed").SetCost(0, 0, 0).AddAbilities(middleStrikeAbility, (Ability)105, (Ability)23).AddTribes(Normal_Tribe).AddTraits((Trait)16, (Trait)12).AddSpecialAbilities((SpecialTriggeredAbility)15).AddAppearances((CardAppearanceBehaviour.Appearance)11);
+			CardInfo Moonlord = CardManager.New("Terra", "Moonlord", "Moon Lord", 1, 100, "Get UwUed").SetCost(0, 0, 0).AddAbilities(middleStrikeAbility, (Ability)105, (Ability)23).AddTribes(Normal_Tribe).AddTraits(Trait.Giant, (Trait)12).AddSpecialAbilities((SpecialTriggeredAbility)15).AddAppearances((CardAppearanceBehaviour.Appearance)11);
 			CardManager.Add("Terra", Moonlord);
 			Moonlord.animatedPortrait = MoonlordAnimatedPortrait;
 			Debug.Log("card has animated portrait: " + (Moonlord.animatedPortrait != null));
@@ -830,10 +830,8 @@ namespace Terrariascryption
                     }
                 }
             };
-            PredefinedNodes predefinedNodes = BuildRegionData.predefinedNodes;
-            ((UnityEngine.Object)predefinedNodes).name = ("PredefinedNodes_" + PluginGuid + "." + RegionShortName);
-            BuildRegionData.predefinedNodes = predefinedNodes;
-            ((UnityEngine.Object)BuildRegionData).name = (PluginGuid + "." + RegionShortName);
+            BuildRegionData.predefinedNodes.name = "PredefinedNodes_" + PluginGuid + "." + RegionShortName;
+            BuildRegionData.name = PluginGuid + "." + RegionShortName;
             // This region is only stored in a field. Unlike the Crimson and Corruption regions, it
             // is never passed to RegionManager.Add.
             ExpertFinalRegion = BuildRegionData;
@@ -879,7 +877,7 @@ namespace Terrariascryption
 				CardLoader.GetCardByName("Terra_DeadTree")
             };
             BuildRegionData.predefinedNodes = FirstRegionData.predefinedNodes;
-            ((UnityEngine.Object)BuildRegionData).name = (PluginGuid + "." + RegionShortName);
+            BuildRegionData.name = PluginGuid + "." + RegionShortName;
             CrimsonRegion = BuildRegionData;
             // The second argument is the region tier passed to RegionManager.
             RegionManager.Add(CrimsonRegion, 1);
@@ -920,7 +918,7 @@ namespace Terrariascryption
                 CardLoader.GetCardByName("Terra_DeadTree")
             };
             BuildRegionData.predefinedNodes = FirstRegionData.predefinedNodes;
-            ((UnityEngine.Object)BuildRegionData).name = (PluginGuid + "." + RegionShortName);
+            BuildRegionData.name = PluginGuid + "." + RegionShortName;
             CorruptionRegion = BuildRegionData;
             RegionManager.Add(CorruptionRegion, 1);
         }
@@ -943,7 +941,7 @@ namespace Terrariascryption
         public void AddCrimsonEncounters() 
         {
             EncounterBlueprintData CrimsonBiome1 = ScriptableObject.CreateInstance<EncounterBlueprintData>();
-            ((UnityEngine.Object)CrimsonBiome1).name = "Crimson1";
+            CrimsonBiome1.name = "Crimson1";
             CrimsonBiome1.regionSpecific = true;
             CrimsonBiome1.dominantTribes = new List<Tribe> {Crimson_Tribe};
             // Each inner list is one opponent turn, and an empty list means nothing is queued that
@@ -985,7 +983,7 @@ namespace Terrariascryption
                 }
             };
             EncounterBlueprintData CrimsonBiome2 = ScriptableObject.CreateInstance<EncounterBlueprintData>();
-            ((UnityEngine.Object)CrimsonBiome2).name = "Crimson2";
+            CrimsonBiome2.name = "Crimson2";
             CrimsonBiome2.regionSpecific = true;
             CrimsonBiome2.dominantTribes = new List<Tribe> { Crimson_Tribe };
             CrimsonBiome2.turns = new List<List<EncounterBlueprintData.CardBlueprint>>
@@ -1025,7 +1023,7 @@ namespace Terrariascryption
                 }
             };
             EncounterBlueprintData CrimsonBiome3 = ScriptableObject.CreateInstance<EncounterBlueprintData>();
-            ((UnityEngine.Object)CrimsonBiome3).name = "Crimson3";
+            CrimsonBiome3.name = "Crimson3";
             CrimsonBiome3.regionSpecific = true;
             CrimsonBiome3.dominantTribes = new List<Tribe> { Crimson_Tribe };
             CrimsonBiome3.turns = new List<List<EncounterBlueprintData.CardBlueprint>>
@@ -1065,7 +1063,7 @@ namespace Terrariascryption
                 }
             };
             CrimsonBossP1 = ScriptableObject.CreateInstance<EncounterBlueprintData>();
-            ((UnityEngine.Object)CrimsonBossP1).name = "CrimsonBossP1";
+            CrimsonBossP1.name = "CrimsonBossP1";
             CrimsonBossP1.regionSpecific = true;
             CrimsonBossP1.dominantTribes = new List<Tribe> { Crimson_Tribe };
             // The boss blueprints are longer than the biome ones, so the alternating tail keeps
@@ -1149,7 +1147,7 @@ namespace Terrariascryption
                 }
             };
             CrimsonBossP2 = ScriptableObject.CreateInstance<EncounterBlueprintData>();
-            ((UnityEngine.Object)CrimsonBossP2).name = "CrimsonBossP2";
+            CrimsonBossP2.name = "CrimsonBossP2";
             CrimsonBossP2.regionSpecific = true;
             CrimsonBossP2.dominantTribes = new List<Tribe> { Crimson_Tribe };
             CrimsonBossP2.turns = new List<List<EncounterBlueprintData.CardBlueprint>>
@@ -1211,14 +1209,14 @@ namespace Terrariascryption
             };
             // This is the region field set by AddCrimsonRegion, so AddCrimsonRegion must run
             // first.
-            RegionExtensions.AddEncounters(CrimsonRegion, new EncounterBlueprintData[] { CrimsonBiome1 });
-            RegionExtensions.AddEncounters(CrimsonRegion, new EncounterBlueprintData[] { CrimsonBiome2 });
-            RegionExtensions.AddEncounters(CrimsonRegion, new EncounterBlueprintData[] { CrimsonBiome3 });
+            CrimsonRegion.AddEncounters(CrimsonBiome1);
+            CrimsonRegion.AddEncounters(CrimsonBiome2);
+            CrimsonRegion.AddEncounters(CrimsonBiome3);
         }
         public void AddCorruptionEncounters() 
         {
             EncounterBlueprintData CorruptionBiome1 = ScriptableObject.CreateInstance<EncounterBlueprintData>();
-            ((UnityEngine.Object)CorruptionBiome1).name = "Corruption1";
+            CorruptionBiome1.name = "Corruption1";
             CorruptionBiome1.regionSpecific = true;
             CorruptionBiome1.dominantTribes = new List<Tribe> {Corruption_Tribe};
             CorruptionBiome1.turns = new List<List<EncounterBlueprintData.CardBlueprint>>
@@ -1257,7 +1255,7 @@ namespace Terrariascryption
                 }
             };
             EncounterBlueprintData CorruptionBiome2 = ScriptableObject.CreateInstance<EncounterBlueprintData>();
-            ((UnityEngine.Object)CorruptionBiome2).name = "Corruption2";
+            CorruptionBiome2.name = "Corruption2";
             CorruptionBiome2.regionSpecific = true;
             CorruptionBiome2.dominantTribes = new List<Tribe> { Corruption_Tribe };
             CorruptionBiome2.turns = new List<List<EncounterBlueprintData.CardBlueprint>>
@@ -1300,7 +1298,7 @@ namespace Terrariascryption
                 }
             };
             EncounterBlueprintData CorruptionBiome3 = ScriptableObject.CreateInstance<EncounterBlueprintData>();
-            ((UnityEngine.Object)CorruptionBiome3).name = "Corruption3";
+            CorruptionBiome3.name = "Corruption3";
             CorruptionBiome3.regionSpecific = true;
             CorruptionBiome3.dominantTribes = new List<Tribe> { Corruption_Tribe };
             CorruptionBiome3.turns = new List<List<EncounterBlueprintData.CardBlueprint>>
@@ -1342,7 +1340,7 @@ namespace Terrariascryption
                 }
             };
             CorruptionBossP1 = ScriptableObject.CreateInstance<EncounterBlueprintData>();
-            ((UnityEngine.Object)CorruptionBossP1).name = "CorruptionBossP1";
+            CorruptionBossP1.name = "CorruptionBossP1";
             CorruptionBossP1.regionSpecific = true;
             CorruptionBossP1.dominantTribes = new List<Tribe> { Corruption_Tribe };
             CorruptionBossP1.turns = new List<List<EncounterBlueprintData.CardBlueprint>>
@@ -1429,7 +1427,7 @@ namespace Terrariascryption
                 }
             };
             CorruptionBossP2 = ScriptableObject.CreateInstance<EncounterBlueprintData>();
-            ((UnityEngine.Object)CorruptionBossP2).name = "CorruptionBossP2";
+            CorruptionBossP2.name = "CorruptionBossP2";
             CorruptionBossP2.regionSpecific = true;
             CorruptionBossP2.dominantTribes = new List<Tribe> { Corruption_Tribe };
             CorruptionBossP2.turns = new List<List<EncounterBlueprintData.CardBlueprint>>
@@ -1499,10 +1497,10 @@ namespace Terrariascryption
                 }
             };
             // Requires AddCorruptionRegion to have set CorruptionRegion. Each biome is added on
-            // its own as a one-element array.
-            RegionExtensions.AddEncounters(CorruptionRegion, new EncounterBlueprintData[] { CorruptionBiome1 });
-            RegionExtensions.AddEncounters(CorruptionRegion, new EncounterBlueprintData[] { CorruptionBiome2 });
-            RegionExtensions.AddEncounters(CorruptionRegion, new EncounterBlueprintData[] { CorruptionBiome3 });
+            // its own.
+            CorruptionRegion.AddEncounters(CorruptionBiome1);
+            CorruptionRegion.AddEncounters(CorruptionBiome2);
+            CorruptionRegion.AddEncounters(CorruptionBiome3);
         }
 		public void AddMartianStuff()
 		{
@@ -1642,7 +1640,7 @@ namespace Terrariascryption
 			public override EncounterData BuildCustomEncounter(CardBattleNodeData nodeData)
 			{
 				EncounterBlueprintData encounterBlueprintData = ScriptableObject.CreateInstance<EncounterBlueprintData>();
-				((UnityEngine.Object)encounterBlueprintData).name = "martian";
+				encounterBlueprintData.name = "martian";
 				encounterBlueprintData.regionSpecific = false;
 				encounterBlueprintData.turns = new List<List<EncounterBlueprintData.CardBlueprint>>
 				{
@@ -2126,7 +2124,7 @@ namespace Terrariascryption
                 // The pillars start 20 units below the table, out of sight. Start2ndPhase tweens
                 // them up into view.
                 PillarParent.transform.position = new Vector3(0.1655f, -20, 7.5054f);
-                PillarParent.transform.localScale = Vector3.one * 1f;
+                PillarParent.transform.localScale = Vector3.one;
                 SolarPi = UnityEngine.Object.Instantiate<GameObject>(Plugin.SolarPillar, PillarParent.transform);
                 SolarPi.transform.localPosition = new Vector3(-6.6055f, -0.7091f, 0f);
                 StarPi = UnityEngine.Object.Instantiate<GameObject>(Plugin.StardustPillar, PillarParent.transform);
@@ -2378,8 +2376,7 @@ namespace Terrariascryption
 			}
 			public override IEnumerator OnOtherCardDie(PlayableCard card, CardSlot deathSlot, bool fromCombat, PlayableCard killer)
 			{
-				string InfoName = card.Info.name;
-                switch (InfoName)
+                switch (card.Info.name)
                 {
 					// Matching is done on card names, so renaming a card breaks these cases.
 					// Killing the cultist adds 10 damage to the scale on the opponent's side.

@@ -45,17 +45,14 @@ public static class Tools
     /// </summary>
     public static void SpawnParticlesOnCard(this PlayableCard target, Texture2D tex, float yOffset = 0)
     {
-        bool flag = target.Anim && target.Anim is PaperCardAnimationController;
-        if (flag)
+        if (target.Anim && target.Anim is PaperCardAnimationController)
         {
             var paperCardAnimationController = target.Anim as PaperCardAnimationController;
-            bool flag2 = paperCardAnimationController.deathParticles;
-            if (flag2)
+            if (paperCardAnimationController.deathParticles)
             {
                 var gameObject = Object.Instantiate(paperCardAnimationController.deathParticles);
                 var component = gameObject.GetComponent<ParticleSystem>();
-                bool flag3 = component;
-                if (flag3)
+                if (component)
                 {
                     var main = component.main;
 

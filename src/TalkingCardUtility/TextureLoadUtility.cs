@@ -13,12 +13,12 @@ namespace TalkingCardUtility
             Vector2 spritePivot = new Vector2(0.5f, 0.5f);
             if (pivot != null)
             {
-                spritePivot = new Vector2(pivot.Value.x, pivot.Value.y);
+                spritePivot = pivot.Value;
             }
             // Point filtering keeps pixel art sharp when scaled, and it changes the texture passed
             // in.
             tex.filterMode = FilterMode.Point;
-            return Sprite.Create(tex, new Rect(0f, 0f, (float)tex.width, (float)tex.height), spritePivot, 100f);
+            return Sprite.Create(tex, new Rect(0f, 0f, tex.width, tex.height), spritePivot, 100f);
         }
 
         public static Texture2D LoadTex(string path)
@@ -51,9 +51,8 @@ namespace TalkingCardUtility
                 }
                 else
                 {
-                    byte[] array2 = new byte[manifestResourceStream.Length];
-                    manifestResourceStream.Read(array2, 0, array2.Length);
-                    resource = array2;
+                    resource = new byte[manifestResourceStream.Length];
+                    manifestResourceStream.Read(resource, 0, resource.Length);
                 }
             }
             return resource;
